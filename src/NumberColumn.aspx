@@ -1,0 +1,4 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" Inherits="TestJzLib.NumberColumn" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<jz:GridViewEx ID="GridViewEx1" runat="server" BindMethod="BindGridViewEx" AllowPaging="true" PageSize="10" CustomColumns-NumberColumn-Enabled="true" />
+</asp:Content>
