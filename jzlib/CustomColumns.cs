@@ -9,22 +9,9 @@ namespace jzlib.asp.net.Controls
     /// </summary>
     public class CustomColumns
     {
-        private NumberColumn numberColumn = new NumberColumn();
-        private CheckBoxColumn checkBoxColumn = new CheckBoxColumn();
-        private RadioButtonColumn radioButtonColumn = new RadioButtonColumn();
-
-        public NumberColumn NumberColumn
-        {
-            get { return numberColumn; }
-        }
-        public CheckBoxColumn CheckBoxColumn
-        {
-            get { return checkBoxColumn; }
-        }
-        public RadioButtonColumn RadioButtonColumn
-        {
-            get { return radioButtonColumn; }
-        }
+        public NumberColumn NumberColumn { get; } = new NumberColumn();
+        public CheckBoxColumn CheckBoxColumn { get; } = new CheckBoxColumn();
+        public RadioButtonColumn RadioButtonColumn { get; } = new RadioButtonColumn();
     }
 
     public abstract class CustomColumn : DataControlField

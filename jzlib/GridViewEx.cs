@@ -9,13 +9,11 @@ using System.Web.UI.WebControls;
 namespace jzlib.asp.net.Controls
 {
     /// <summary>
-    /// A GridView that binds through a method of its page, sorts and pages itself, and adds the
-    /// custom columns, long-text cutting, row highlight, resizable or locked headers and export
-    /// that its markup turns on.
+    /// A GridView that binds through a method of its page, sorts and pages itself, and adds what its
+    /// markup turns on.
     /// </summary>
     public class GridViewEx : GridView
     {
-        private CustomColumns customColumns = new CustomColumns();
         private bool export;
 
         /// <summary>
@@ -23,28 +21,19 @@ namespace jzlib.asp.net.Controls
         /// </summary>
         public string BindMethod { get; set; }
         /// <summary>
-        /// Cell texts longer than this are cut and keep their whole text as title; 0 cuts none.
+        /// Cell texts longer than this are cut, whole in their title; 0 cuts none.
         /// </summary>
         public int MaxTextLength { get; set; }
-        /// <summary>
-        /// The colour of the data row under the mouse; empty for none.
-        /// </summary>
         public string MouseOverColor { get; set; }
         public bool ResizableHeader { get; set; }
         /// <summary>
-        /// The height of the box in which the rows scroll under the header; empty for none.
+        /// The height of the box in which the rows scroll under the header.
         /// </summary>
         public Unit LockHeaderHeight { get; set; }
         public bool ShowExport { get; set; }
 
-        public CustomColumns CustomColumns
-        {
-            get { return customColumns; }
-        }
+        public CustomColumns CustomColumns { get; } = new CustomColumns();
 
-        /// <summary>
-        /// Indexes of the rows whose check box is ticked.
-        /// </summary>
         public int[] CheckedIndexs
         {
             get
@@ -67,7 +56,7 @@ namespace jzlib.asp.net.Controls
         }
 
         /// <summary>
-        /// Calls the page's bind method, sorts what it set as the grid's last sort says, and binds.
+        /// Calls the page's bind method, sorts what it set as last asked, and binds.
         /// </summary>
         public void OnBind()
         {
@@ -122,10 +111,14 @@ namespace jzlib.asp.net.Controls
         protected override void OnRowDataBound(GridViewRowEventArgs e)
         {
             base.OnRowDataBound(e);
+            if (e.Row.RowType != DataControlRowType.DataRow || MaxTextLength == 0)
+            {
+                return;
+            }
             foreach (TableCell cell in e.Row.Cells)
             {
                 string text = Page.Server.HtmlDecode(cell.Text);
-                if (e.Row.RowType == DataControlRowType.DataRow && MaxTextLength > 0 && text.Length > MaxTextLength)
+                if (text.Length > MaxTextLength)
                 {
                     cell.ToolTip = text;
                     cell.Text = Page.Server.HtmlEncode(text.Substring(0, MaxTextLength)) + "...";
@@ -134,7 +127,7 @@ namespace jzlib.asp.net.Controls
         }
 
         /// <summary>
-        /// Answers the export link: binds all rows, which Render then writes out alone.
+        /// Answers the export link by binding all rows for Render to write out alone.
         /// </summary>
         protected override void RaisePostBackEvent(string eventArgument)
         {
@@ -149,9 +142,8 @@ namespace jzlib.asp.net.Controls
         }
 
         /// <summary>
-        /// Writes the grid with what the markup turned on, or on export its header and rows alone as
-        /// an Excel attachment. Export renders here, where the grid's controls may register for event
-        /// validation.
+        /// Writes the export as an Excel attachment here, where the grid's controls may register for
+        /// event validation, or else the grid with what the markup turned on.
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
@@ -170,14 +162,13 @@ namespace jzlib.asp.net.Controls
             {
                 writer.Write("<a href=\"" + Page.ClientScript.GetPostBackClientHyperlink(this, "Export") + "\">Export to Excel</a>");
             }
-            if (LockHeaderHeight.IsEmpty)
+            if (!LockHeaderHeight.IsEmpty)
             {
-                base.Render(writer);
+                writer.Write("<style>#" + ClientID + " th{position:sticky;top:0;background:inherit}</style><div style=\"height:" + LockHeaderHeight + ";overflow:auto\">");
             }
-            else
+            base.Render(writer);
+            if (!LockHeaderHeight.IsEmpty)
             {
-                writer.Write("<style>#" + ClientID + " th{position:sticky;top:0}</style><div style=\"height:" + LockHeaderHeight + ";overflow:auto\">");
-                base.Render(writer);
                 writer.Write("</div>");
             }
             if (ResizableHeader)
