@@ -29,8 +29,10 @@ http {
   }
 }
 CONF
-trap 'kill $(jobs -p) 2>/dev/null; rm -rf "$tmp"' EXIT
+trap 'kill $pids 2>/dev/null; rm -rf "$tmp"' EXIT
 trap 'exit' INT TERM
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=unix:"$tmp/fastcgi.sock" &
+pids=$!
 nginx -p "$tmp" -c "$tmp/nginx.conf" &
+pids="$pids $!"
 wait
